@@ -1,0 +1,7 @@
+namespace Velnetix.Ehc.Core
+{
+    /// <summary>
+    /// Takes only the event args, with no sender.
+    /// </summary>
+    public delegate void MouseMoveEventHandler(MouseMoveEventArgs e);
+}

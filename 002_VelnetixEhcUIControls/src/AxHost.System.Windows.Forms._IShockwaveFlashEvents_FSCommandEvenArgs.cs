@@ -1,0 +1,7 @@
+namespace Velnetix.Ehc.UI.Controls
+{
+    /// <summary>
+    /// Handler for FSCommand events from the embedded Flash player.
+    /// </summary>
+    public delegate void _IShockwaveFlashEvents_FSCommandEventHandler(object sender, _IShockwaveFlashEvents_FSCommandEvent e);
+}

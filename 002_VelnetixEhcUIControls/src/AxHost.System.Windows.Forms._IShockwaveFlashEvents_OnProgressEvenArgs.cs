@@ -1,0 +1,7 @@
+namespace Velnetix.Ehc.UI.Controls
+{
+    /// <summary>
+    /// Handler for OnProgress events from the embedded Flash player.
+    /// </summary>
+    public delegate void _IShockwaveFlashEvents_OnProgressEventHandler(object sender, _IShockwaveFlashEvents_OnProgressEvent e);
+}
