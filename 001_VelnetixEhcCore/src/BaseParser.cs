@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Velnetix.Ehc.Core.EhcAPI;
 using Velnetix.Ehc.Core.Text;
-using Velnetix.Ehc.Core.Translate.Models;
 namespace Velnetix.Ehc.Core
 {
     public class BaseParser

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using Velnetix.Ehc.UI.Controls.Properties;
-using Velnetix.Ehc.ConfigCore;
 
 namespace Velnetix.Ehc.UI.Controls
 {

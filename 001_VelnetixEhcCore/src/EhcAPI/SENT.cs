@@ -1,0 +1,59 @@
+using System;
+
+namespace Velnetix.Ehc.Core.EhcAPI
+{
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.0.30319.1")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://schemas.datacontract.org/2004/07/Lingo.Service.Response")]
+    public partial class SENT {
+        
+        private string dField;
+        
+        private int mField;
+        
+        private string sIGField;
+        
+        private string uRLField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string D {
+            get {
+                return this.dField;
+            }
+            set {
+                this.dField = value;
+            }
+        }
+        
+        public int M {
+            get {
+                return this.mField;
+            }
+            set {
+                this.mField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string SIG {
+            get {
+                return this.sIGField;
+            }
+            set {
+                this.sIGField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
+        public string URL {
+            get {
+                return this.uRLField;
+            }
+            set {
+                this.uRLField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Velnetix.Ehc.Core.Text
+{
+    public interface IWordBreaker
+    {
+    }
+}
