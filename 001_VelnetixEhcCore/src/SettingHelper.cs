@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace Velnetix.Ehc.Core
@@ -85,9 +86,17 @@ namespace Velnetix.Ehc.Core
             get { throw new NotImplementedException(); }
         }
 
+        /// <summary>
+        /// The client's own folder under the user's application-data folder, made when missing.
+        /// </summary>
         public static string UserApplicationDataFolder
         {
-            get { throw new NotImplementedException(); }
+            get
+            {
+                string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Velnetix", "Ehc");
+                Directory.CreateDirectory(folder);
+                return folder;
+            }
         }
 
         public static string HotNewsSearch
