@@ -203,7 +203,7 @@ namespace Velnetix.Ehc.Core.Text
             rawIndexReader.Close();
         }
 
-        private sealed class DecoderBinder : SerializationBinder
+        internal sealed class DecoderBinder : SerializationBinder
         {
             public override Type BindToType(string assemblyName, string typeName)
             {
