@@ -14,7 +14,7 @@ namespace Velnetix.Ehc.Core
         public static string[] GetAllSkinsNames()
         {
             List<string> skins = new List<string>();
-            string skinsDir = Path.Combine(Application.StartupPath, @"Skin\ext");
+            string skinsDir = Path.Combine(Application.StartupPath, "Skin", "ext");
             try
             {
                 if (Directory.Exists(skinsDir))
@@ -37,7 +37,7 @@ namespace Velnetix.Ehc.Core
         {
             // The folder name is the skin name, and the folder must hold matching .tdf and .jpg
             // files.
-            skinName = skinDir.Substring(skinDir.LastIndexOf('\\') + 1);
+            skinName = Path.GetFileName(skinDir);
             string tdfPath = Path.Combine(skinDir, skinName + ".tdf");
             string jpgPath = Path.Combine(skinDir, skinName + ".jpg");
             if (!File.Exists(tdfPath) || !File.Exists(jpgPath)) return false;
