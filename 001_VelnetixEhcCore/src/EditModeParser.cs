@@ -994,7 +994,7 @@ namespace Velnetix.Ehc.Core
         /*8-4-15 解析皮肤*/
         public string ParseSkin()
         {
-            return string.Format(_appContent, _extensions, GenerateSkinInfo());
+            return string.Format(_appContent, string.Format(_extensions, "", ""), GenerateSkinInfo());
         }
 
         public string GenerateSkinInfo()

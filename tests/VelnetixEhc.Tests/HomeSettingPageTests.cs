@@ -188,6 +188,7 @@ namespace Velnetix.Ehc.Tests
                     int zeta = page.IndexOf("<li class=\"ZetaTestSkin\" >", StringComparison.Ordinal);
                     Assert.True(alpha > page.IndexOf("ChangeSkin('Rabbit',false)", StringComparison.Ordinal) && zeta > alpha, page);
                     Assert.DoesNotContain("NoJpgTestSkin", page);
+                    Assert.DoesNotContain("{0}", page);
                 }
             }
             finally
