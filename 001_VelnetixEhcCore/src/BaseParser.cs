@@ -922,7 +922,7 @@ namespace Velnetix.Ehc.Core
         /// <returns></returns>
         protected virtual string ParseOnlineNoResultNotify(string query)
         {
-            return string.Empty;
+            return string.Format(_notify, ONLINE_NO_RESULT_TIPS);
         }
 
         protected string ParseLocalHasResultNotify(bool isNetWorkConnected, DefinitionPos pos)
