@@ -722,7 +722,7 @@ namespace Velnetix.Ehc.Core
                query_word,
                ParseDictBarCont(rs.LEX.PRON),
                ParseWordAudio(rs),
-               ParseAddWord(query_word, pos)
+               ParseAddWord(ParserHelper.UnescapesForText(rs.Q), pos)
                );
                 attrs = string.Format(_dyndefdata, ParseDictsubbar(rs.LEX.INF), ParseDefCntr(rs, pos, isEE));
             } else if (rs.MT != null) {
