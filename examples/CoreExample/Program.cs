@@ -8,7 +8,7 @@ namespace Velnetix.Ehc.Examples
 {
     /// <summary>
     /// Reads a lookup result (RS) from the XML file named on the command line and prints its
-    /// edit-mode and mini-mode HTML.
+    /// edit-mode, mini-mode and hover HTML.
     /// </summary>
     public static class Program
     {
@@ -38,8 +38,8 @@ namespace Velnetix.Ehc.Examples
             Console.WriteLine("== mini mode");
             Console.WriteLine(ParserFactory.HtmlMiniParser.ParseDictEntry(rs, true, false));
 
-            // HOVER: the hover layout's line goes here, e.g.
-            // Console.WriteLine(ParserFactory.HtmlHoverParser.ParseDictEntry(rs, new string[0]));
+            Console.WriteLine("== hover mode");
+            Console.WriteLine(ParserFactory.HtmlHoverParser.ParseDictEntry_Hover(rs, new string[] { "fall in love" }));
             return 0;
         }
     }
