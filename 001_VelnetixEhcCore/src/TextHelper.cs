@@ -142,24 +142,101 @@ namespace Velnetix.Ehc.Core
 
         #region drawing
 
+        private const string ELLIPSIS = "...";
+
+        /// <summary>
+        /// One format for measuring and drawing, so the width DrawText returns is the width
+        /// MeasureText gives; trailing spaces count, as in the blanks of a compare title.
+        /// </summary>
+        private static StringFormat TextFormat
+        {
+            get
+            {
+                StringFormat format = (StringFormat)StringFormat.GenericTypographic.Clone();
+                format.FormatFlags |= StringFormatFlags.MeasureTrailingSpaces | StringFormatFlags.NoWrap;
+                return format;
+            }
+        }
+
+        /// <summary>
+        /// Size of the text drawn in one line with the given font.
+        /// </summary>
         public static SizeF MeasureText(string text, Graphics g, Font font)
         {
-            throw new NotImplementedException();
+            using (StringFormat format = TextFormat)
+            {
+                return g.MeasureString(text, font, PointF.Empty, format);
+            }
         }
 
+        /// <summary>
+        /// Draws the text in one line with its top left at the point; returns the width drawn.
+        /// </summary>
         public static float DrawText(string text, Graphics g, Brush brush, Font font, PointF point)
         {
-            throw new NotImplementedException();
+            using (StringFormat format = TextFormat)
+            {
+                g.DrawString(text, font, brush, point, format);
+                return g.MeasureString(text, font, PointF.Empty, format).Width;
+            }
         }
 
+        /// <summary>
+        /// The text if it fits into the width, else its longest beginning that fits with "..."
+        /// after it; empty when not even "..." fits.
+        /// </summary>
         public static string RoundByRenderLength(string text, Graphics g, Font font, float width)
         {
-            throw new NotImplementedException();
+            if (string.IsNullOrEmpty(text) || MeasureText(text, g, font).Width <= width)
+            {
+                return text;
+            }
+
+            // Binary search for the longest beginning that fits together with the ellipsis.
+            int low = 0, high = text.Length - 1;
+            while (low < high)
+            {
+                int mid = (low + high + 1) / 2;
+                if (MeasureText(text.Substring(0, mid).TrimEnd() + ELLIPSIS, g, font).Width <= width)
+                {
+                    low = mid;
+                }
+                else
+                {
+                    high = mid - 1;
+                }
+            }
+
+            string rounded = text.Substring(0, low).TrimEnd() + ELLIPSIS;
+            return MeasureText(rounded, g, font).Width <= width ? rounded : string.Empty;
         }
 
+        /// <summary>
+        /// Fits two texts drawn side by side into the width together. The longer one is shortened
+        /// first, down to half the width; only then is the shorter one shortened too.
+        /// </summary>
         public static void RoundByRenderLength(ref string left, ref string right, Graphics g, Font font, float width)
         {
-            throw new NotImplementedException();
+            float leftWidth = MeasureText(left, g, font).Width;
+            float rightWidth = MeasureText(right, g, font).Width;
+            if (leftWidth + rightWidth <= width)
+            {
+                return;
+            }
+
+            // A right side that fits into half stays whole and the left one takes the rest;
+            // otherwise the left one is fitted into half (whole if it fits) and the right one
+            // takes what the left one leaves.
+            float half = width / 2;
+            if (rightWidth <= half)
+            {
+                left = RoundByRenderLength(left, g, font, width - rightWidth);
+            }
+            else
+            {
+                left = RoundByRenderLength(left, g, font, half);
+                right = RoundByRenderLength(right, g, font, width - MeasureText(left, g, font).Width);
+            }
         }
 
         #endregion
