@@ -4,18 +4,68 @@ using System.Windows.Forms;
 
 namespace Velnetix.Ehc.UI.Controls
 {
+    /// <summary>
+    /// Panel that draws a solid border of BorderWidth pixels in BorderColor along the inside of
+    /// its edges, over whatever it or a derived panel painted before.
+    /// </summary>
     public class EhcBorderPanel : Panel
     {
-        public virtual Color BorderColor
+        #region member
+        private Color _borderColor = Color.Gray;
+        private int _borderWidth = 1;
+        #endregion
+
+        public EhcBorderPanel()
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            // The border follows the edges, so a resize repaints the whole panel.
+            this.SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
+        #region properties
+        public virtual Color BorderColor
+        {
+            get { return _borderColor; }
+            set
+            {
+                _borderColor = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Width of the border in pixels; 0 draws none.
+        /// </summary>
         public virtual int BorderWidth
         {
-            get { throw new NotImplementedException(); }
-            set { throw new NotImplementedException(); }
+            get { return _borderWidth; }
+            set
+            {
+                _borderWidth = value;
+                Invalidate();
+            }
+        }
+        #endregion
+
+        /// <summary>
+        /// Base painting first, then the border on top of it.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+
+            int width = BorderWidth;
+            if (width <= 0)
+            {
+                return;
+            }
+
+            using (SolidBrush brush = new SolidBrush(BorderColor))
+            {
+                e.Graphics.FillRectangle(brush, 0, 0, Width, width);
+                e.Graphics.FillRectangle(brush, 0, Height - width, Width, width);
+                e.Graphics.FillRectangle(brush, 0, 0, width, Height);
+                e.Graphics.FillRectangle(brush, Width - width, 0, width, Height);
+            }
         }
     }
 }
