@@ -759,7 +759,7 @@ namespace Velnetix.Ehc.Core
             StringBuilder sentPair = new StringBuilder();
             foreach (SENT_P sent in sentArray)
             {
-                sentPair.Append(ParseSentPair(sent, sentArray.Length));
+                sentPair.Append(ParseSentPair(sent, Array.IndexOf(sentArray, sent) + 1));
             }
 
             return string.Format(_dynsentdata, sentPair.ToString());
@@ -950,7 +950,7 @@ namespace Velnetix.Ehc.Core
 
             if (TextHelper.GetLanguageFromString(query) == TextHelper.LANG_ZHCHS)
             {
-                if (query.Length >= MT_CHINESE_TITLE_LENGTH)
+                if (query.Length > MT_CHINESE_TITLE_LENGTH)
                 {
                     return query.Substring(0, MT_CHINESE_TITLE_LENGTH) + "...";
                 }
@@ -958,7 +958,7 @@ namespace Velnetix.Ehc.Core
             }
             else
             {
-                if (query.Length >= MT_ENGLISH_TITLE_LENGTH)
+                if (query.Length > MT_ENGLISH_TITLE_LENGTH)
                 {
                     return query.Substring(0, MT_ENGLISH_TITLE_LENGTH) + "...";
                 }

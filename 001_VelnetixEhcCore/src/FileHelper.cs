@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 
 namespace Velnetix.Ehc.Core
@@ -78,12 +79,48 @@ namespace Velnetix.Ehc.Core
                 if (cert == null)
                     return false;
                 // The issuer comparison ignores case, but the public key must match
-                // GetPublicKeyString's hex text exactly.
-                return cert.Issuer.ToLower() == issuer.ToLower() && cert.GetPublicKeyString() == publicKey;
+                // GetPublicKeyString's hex text exactly; the signature must also hold for the file
+                // as it is now.
+                return cert.Issuer.ToLower() == issuer.ToLower() && cert.GetPublicKeyString() == publicKey && CheckSignedHash(file);
             }
             catch (Exception)
             {
                 return false;
+            }
+        }
+
+        /// <summary>
+        /// Checks the signer's signature over the signed content, and that the hash in that content
+        /// is the file's Authenticode hash: the PE image less its checksum, the certificate table
+        /// entry and the certificate table itself.
+        /// </summary>
+        private static bool CheckSignedHash(string file)
+        {
+            byte[] image = File.ReadAllBytes(file);
+            int optionalHeader = BitConverter.ToInt32(image, 0x3c) + 24;
+            int checksum = optionalHeader + 64;
+            int certEntry = optionalHeader + (BitConverter.ToUInt16(image, optionalHeader) == 0x20b ? 112 : 96) + 4 * 8;
+            int certTable = BitConverter.ToInt32(image, certEntry);
+            int certSize = BitConverter.ToInt32(image, certEntry + 4);
+
+            // The table's first entry: a length, a revision and a type, then the PKCS #7 blob.
+            byte[] blob = new byte[BitConverter.ToInt32(image, certTable) - 8];
+            Array.Copy(image, certTable + 8, blob, 0, blob.Length);
+            SignedCms cms = new SignedCms();
+            cms.Decode(blob);
+            cms.CheckSignature(true);
+
+            using (HashAlgorithm hash = HashAlgorithm.Create(cms.SignerInfos[0].DigestAlgorithm.FriendlyName))
+            {
+                hash.TransformBlock(image, 0, checksum, null, 0);
+                hash.TransformBlock(image, checksum + 4, certEntry - checksum - 4, null, 0);
+                hash.TransformBlock(image, certEntry + 8, certTable - certEntry - 8, null, 0);
+                hash.TransformFinalBlock(image, certTable + certSize, image.Length - certTable - certSize);
+                // The signed content ends with the digest's octets.
+                byte[] content = cms.ContentInfo.Content;
+                byte[] signedHash = new byte[hash.HashSize / 8];
+                Array.Copy(content, content.Length - signedHash.Length, signedHash, 0, signedHash.Length);
+                return BitConverter.ToString(hash.Hash) == BitConverter.ToString(signedHash);
             }
         }
     }

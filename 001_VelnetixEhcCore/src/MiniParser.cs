@@ -76,17 +76,17 @@ namespace Velnetix.Ehc.Core
         #region protected
 
         /// <summary>
-        /// A query at or over the limit is cut and gets "...": a 12-char Chinese query keeps 10
-        /// chars, a 30-char English one keeps 30 and still gets the ellipsis.
+        /// A query over the limit is cut and gets "...": a 12-char Chinese query keeps 10 chars, a
+        /// 30-char English one is shown whole.
         /// </summary>
         protected override string ParseMTTitle(string query)
         {
             if (string.IsNullOrEmpty(query)) return "";
             if (TextHelper.GetLanguageFromString(query) == TextHelper.LANG_ZHCHS)
             {
-                return query.Length >= MT_CHINESE_TITLE_LENGTH ? query.Substring(0, MT_CHINESE_TITLE_LENGTH) + "..." : query;
+                return query.Length > MT_CHINESE_TITLE_LENGTH ? query.Substring(0, MT_CHINESE_TITLE_LENGTH) + "..." : query;
             }
-            return query.Length >= MT_ENGLISH_TITLE_LENGTH ? query.Substring(0, MT_ENGLISH_TITLE_LENGTH) + "..." : query;
+            return query.Length > MT_ENGLISH_TITLE_LENGTH ? query.Substring(0, MT_ENGLISH_TITLE_LENGTH) + "..." : query;
         }
 
         /// <summary>

@@ -31,7 +31,8 @@ namespace Velnetix.Ehc.Core
             private void MouseGestured(MouseGestureEventArgs args)
             {
                 // Raised on the worker's background thread, not the thread that hooked the mouse.
-                this.OnMouseGesture(args);
+                if (this.OnMouseGesture != null)
+                    this.OnMouseGesture(args);
             }
 
             #region IMouseGestureManager Members

@@ -118,7 +118,7 @@ namespace Velnetix.Ehc.Tests
         public void LongMtQuery_TitleIsCut(bool mini, char c, int length, int limit)
         {
             RS rs = Result("mt", new string(c, length));
-            string title = length >= limit ? new string(c, limit) + "..." : rs.Q;
+            string title = length > limit ? new string(c, limit) + "..." : rs.Q;
 
             Assert.Contains("<span class=\"defBarTitle\">" + title + "</span>", Parser(mini).ParseDictEntry(rs, true, false));
         }

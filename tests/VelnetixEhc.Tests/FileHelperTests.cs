@@ -55,12 +55,18 @@ namespace Velnetix.Ehc.Tests
                 Run(dir, "cert2spc", "test.cer test.spc");
                 Run(dir, "signcode", "-spc test.spc -v test.pvk signed.dll");
                 var cert = new X509Certificate(Path.Combine(dir, "test.cer"));
+                // Content changed after signing, signature block kept.
+                string tampered = Path.Combine(dir, "tampered.dll");
+                byte[] image = File.ReadAllBytes(file);
+                image[image.Length / 2] ^= 1;
+                File.WriteAllBytes(tampered, image);
 
                 Assert.True(FileHelper.CheckDigitalSinature(file, cert.Issuer, cert.GetPublicKeyString()));
                 Assert.True(FileHelper.CheckDigitalSinature(file, cert.Issuer.ToUpper(), cert.GetPublicKeyString()));
                 Assert.False(FileHelper.CheckDigitalSinature(file, "CN=Someone Else", cert.GetPublicKeyString()));
                 Assert.False(FileHelper.CheckDigitalSinature(file, cert.Issuer, cert.GetPublicKeyString().ToLower()));
                 Assert.False(FileHelper.CheckDigitalSinature(unsigned, cert.Issuer, cert.GetPublicKeyString()));
+                Assert.False(FileHelper.CheckDigitalSinature(tampered, cert.Issuer, cert.GetPublicKeyString()));
             }
             finally
             {

@@ -64,30 +64,35 @@ namespace Velnetix.Ehc.Core.Text
             StringBuilder indexBuilder = new StringBuilder();
             string line = string.Empty;
 
-            // Index and dictionary files must be line-aligned: the n-th index line is the headword
-            // for the n-th definition line.
-            while ((line = indexReader.ReadLine()) != null)
+            try
             {
-                // Headwords are stored lower-cased and trimmed.
-                line = line.Trim().ToLower();
-                string rawText = dictReader.ReadLine();
-                int length = 0;
-
-                for (int i = 0; i < rawText.Length; i++)
+                // Index and dictionary files must be line-aligned: the n-th index line is the headword
+                // for the n-th definition line.
+                while ((line = indexReader.ReadLine()) != null)
                 {
-                    // Each index line records the definition's bit length, not bytes; readers add
-                    // these lengths up to find where an entry starts.
-                    length += codeLength[rawText[i]];
-                    // Every character here must have been counted, or the dictionary lookup
-                    // throws.
-                    dictWriter.Write(huffmanCode[rawText[i]], codeLength[rawText[i]]);
+                    // Headwords are stored lower-cased and trimmed.
+                    line = line.Trim().ToLower();
+                    string rawText = dictReader.ReadLine();
+                    int length = 0;
+
+                    for (int i = 0; i < rawText.Length; i++)
+                    {
+                        // Each index line records the definition's bit length, not bytes; readers add
+                        // these lengths up to find where an entry starts.
+                        length += codeLength[rawText[i]];
+                        // Every character here must have been counted, or the dictionary lookup
+                        // throws.
+                        dictWriter.Write(huffmanCode[rawText[i]], codeLength[rawText[i]]);
+                    }
+
+                    indexBuilder.AppendFormat("{0} {1}\r\n", line, length);
                 }
-
-                indexBuilder.AppendFormat("{0} {1}\r\n", line, length);
             }
-
-            indexReader.Close();
-            dictReader.Close();
+            finally
+            {
+                indexReader.Close();
+                dictReader.Close();
+            }
 
             File.WriteAllBytes(dictOutPath, dictWriter.GetBufferData());
             File.WriteAllText(indexOutPath, indexBuilder.ToString(), rawIndexFileEncoding);
