@@ -143,15 +143,16 @@ namespace Velnetix.Ehc.UI.Controls
         #region private method
 
         /// <summary>
-        /// Detaches each row's handlers, then empties both the panel and the list, and resets the
-        /// index without raising SelectedIndexChanged.
+        /// Detaches each row's handlers and disposes it, then empties both the panel and the list,
+        /// and resets the index without raising SelectedIndexChanged.
         /// </summary>
         private void Cleanup()
         {
             for (int i = 0; i < this.Count; ++i)
             {
-                _acItems[i].Click -= _itemEnterHandler;
+                _acItems[i].MouseEnter -= _itemEnterHandler;
                 _acItems[i].Click -= _itemClickHandler;
+                _acItems[i].Dispose();
             }
 
             pnlSuggContainer.Controls.Clear();

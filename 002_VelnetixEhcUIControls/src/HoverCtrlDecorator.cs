@@ -186,6 +186,12 @@ namespace Velnetix.Ehc.UI.Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                _targetForm.LocationChanged -= new EventHandler(_targetForm_LocationChanged);
+                _targetForm.SizeChanged -= new EventHandler(_targetForm_SizeChanged);
+                _targetForm.VisibleChanged -= new EventHandler(_targetForm_VisibleChanged);
+            }
             base.Dispose(disposing);
         }
 

@@ -31,10 +31,11 @@ namespace Velnetix.Ehc.UI.Controls
         /// </summary>
         public void RenderTitleTo(Graphics g, Font font, Brush brush, Rectangle rect)
         {
+            Font strikeout = null;
             if(this.BadRequest)
             {
-                // This Font is created for every call and is never disposed here.
-                font = new Font(font, FontStyle.Strikeout);
+                // This Font is created for every call and disposed once the title is drawn.
+                font = strikeout = new Font(font, FontStyle.Strikeout);
             }
 
             string titleStr = GetTitleString(g, font, rect);
@@ -44,6 +45,8 @@ namespace Velnetix.Ehc.UI.Controls
             float offsetX = rect.X + (rect.Width - size.Width) / 2;
 
             TextHelper.DrawText(titleStr, g, brush, font, new PointF(offsetX, offsetY));    
+            if (strikeout != null)
+                strikeout.Dispose();
         }
 
         protected abstract string GetTitleString(Graphics g, Font font, Rectangle rect);

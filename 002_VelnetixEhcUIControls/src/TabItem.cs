@@ -44,6 +44,7 @@ namespace Velnetix.Ehc.UI.Controls
             this.ibtnClose.TabStop = false;
             this.ibtnClose.Visible = false;
             this.ibtnClose.Click += new System.EventHandler(ibtnClose_Click);
+            this.ibtnClose.MouseLeave += new System.EventHandler(ibtnClose_MouseLeave);
             this.DoubleClick += new EventHandler(TabItem_DoubleClick);
 
             this.UpdateBtnStatus();
@@ -241,6 +242,15 @@ namespace Velnetix.Ehc.UI.Controls
         void ibtnClose_Click(object sender, EventArgs e)
         {
             OnCloseClicked();
+        }
+
+        /// <summary>
+        /// The cursor can leave the tab from the button, and the tab then gets no MouseLeave of its
+        /// own.
+        /// </summary>
+        void ibtnClose_MouseLeave(object sender, EventArgs e)
+        {
+            OnMouseLeave(e);
         }
 
         /// <summary>

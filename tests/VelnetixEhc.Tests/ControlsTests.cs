@@ -101,6 +101,7 @@ namespace Velnetix.Ehc.Tests
             ac.BindData(Words("x"));
             Assert.Equal(2 + 22 + 5, ac.Height);
             Assert.DoesNotContain(rows[0], ac.Controls[0].Controls.Cast<Control>());
+            Assert.All(rows, r => Assert.True(r.IsDisposed));
         }
 
         [Fact]
