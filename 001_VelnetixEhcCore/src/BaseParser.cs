@@ -757,9 +757,10 @@ namespace Velnetix.Ehc.Core
             if (sentArray == null || sentArray.Length == 0) return "";
 
             StringBuilder sentPair = new StringBuilder();
+            int senNum = 0;
             foreach (SENT_P sent in sentArray)
             {
-                sentPair.Append(ParseSentPair(sent, Array.IndexOf(sentArray, sent) + 1));
+                sentPair.Append(ParseSentPair(sent, ++senNum));
             }
 
             return string.Format(_dynsentdata, sentPair.ToString());
