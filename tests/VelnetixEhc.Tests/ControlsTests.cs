@@ -56,7 +56,7 @@ namespace Velnetix.Ehc.Tests
         }
         #endregion
 
-        #region U1 AutoComplete
+        #region AutoComplete
         [Fact]
         public void AutoComplete_BindsRowsSelectionFollowsMouseClickAndRebind()
         {
@@ -132,7 +132,7 @@ namespace Velnetix.Ehc.Tests
         }
         #endregion
 
-        #region U2 TabItem
+        #region TabItem
         static readonly Bitmap CloseImage = Fill(Color.Red, 16, 16), SplitImage = Fill(Color.Blue, 16, 16);
 
         static TabItem NewTab(VirtualTab tab, int width)
@@ -235,7 +235,7 @@ namespace Velnetix.Ehc.Tests
         }
         #endregion
 
-        #region U3 HoverCtrlDecorator
+        #region HoverCtrlDecorator
         [Fact]
         public void HoverCtrlDecorator_SitsOverTargetFollowsItPinsStylesAndHides()
         {
@@ -295,7 +295,7 @@ namespace Velnetix.Ehc.Tests
         }
         #endregion
 
-        #region U4 image buttons
+        #region Image buttons
         [Fact]
         public void ImageButton_ImageFollowsMouseAndEnabledAndClicksLikeAButton()
         {
@@ -359,7 +359,7 @@ namespace Velnetix.Ehc.Tests
         }
         #endregion
 
-        #region U5 EhcImagePanel
+        #region EhcImagePanel
         [Fact]
         public void EhcImagePanel_PaintsBackgroundUnderTheBorder()
         {

@@ -7,7 +7,7 @@ using Xunit;
 namespace Velnetix.Ehc.Tests
 {
     /// <summary>
-    /// Edit-mode, compare and mini-mode entry pages (jobs C1, C2, C6), through ParserFactory.
+    /// Edit-mode, compare and mini-mode entry pages, through ParserFactory.
     /// </summary>
     public class EntryPageTests
     {

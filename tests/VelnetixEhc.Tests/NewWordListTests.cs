@@ -8,7 +8,7 @@ using Xunit;
 namespace Velnetix.Ehc.Tests
 {
     /// <summary>
-    /// Add-word markup from the user's new-word list (job C10). The words are put into the list's
+    /// Add-word markup from the user's new-word list. The words are put into the list's
     /// database as the host program does.
     /// </summary>
     public class NewWordListTests : IDisposable
