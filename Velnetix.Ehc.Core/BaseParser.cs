@@ -492,8 +492,7 @@ namespace Velnetix.Ehc.Core
                     {
                         sensResult.Append(ParseWebSEN(sens.SEN[i - 1], i,isNeedSegmentClickable));
                     }
-                    string r = string.Format(_defWebacdBar, sensResult.ToString());//web
-                    return r;
+                    return string.Format(_defWebacdBar, sensResult.ToString());//web
                 }
             }
             return string.Empty;
@@ -694,8 +693,7 @@ namespace Velnetix.Ehc.Core
 
         protected string ReplaceWordWithHref(Match m)
         {
-            string word = m.ToString();
-            return GetClickableWord(word);
+            return GetClickableWord(m.ToString());
         }
 
 
@@ -839,8 +837,7 @@ namespace Velnetix.Ehc.Core
             if (string.IsNullOrEmpty(url)) return string.Empty;
             try
             {
-                var unEscapeURL = Uri.UnescapeDataString(url);
-                return unEscapeURL;
+                return Uri.UnescapeDataString(url);
             }
             catch (Exception)
             {
