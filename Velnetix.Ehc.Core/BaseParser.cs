@@ -865,10 +865,10 @@ namespace Velnetix.Ehc.Core
 
 
             int length = source.Length;
-            int para1 = 1;
+            int senNum = 1;
             for (int i = 1; i <= wa; i++)
             {
-                string para = length + "-" + i + "-" + para1;
+                string para = length + "-" + i + "-" + senNum;
 
                 source = source.Replace("{" + i + "#", "<span class=\"" + para
                     + "\" onmouseover=\"Lingo.AlignMan.alignWords(this, 1, 1, 1);\">"
