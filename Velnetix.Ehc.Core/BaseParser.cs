@@ -390,7 +390,7 @@ namespace Velnetix.Ehc.Core
 
             string CDEF_R = string.Empty;    //英汉结果
             string HDEF_R = string.Empty;    //英英结果
-            string EDEF_R = string.Empty;    //网络结果
+            string webDefResult = string.Empty;    //网络结果
             string notifyResult = string.Empty;//最终的通知信息
 
             //=====
@@ -404,7 +404,7 @@ namespace Velnetix.Ehc.Core
                 //2)离线的时候不需要拼装网络释义
                 CDEF_R = ParseC_DEF(rs.LEX.C_DEF, isChinese, (rs.LEX.H_DEF == null || !isEE));
                 HDEF_R = ParseH_DEF(rs.LEX.H_DEF, isChinese, (rs.LEX.C_DEF == null ? true : isEE));
-                EDEF_R = ParseWebDef(rs.LEX.C_DEF, isChinese);
+                webDefResult = ParseWebDef(rs.LEX.C_DEF, isChinese);
             }
 
             //拼装#defCntr下的一层#defInnerCntr
@@ -476,7 +476,7 @@ namespace Velnetix.Ehc.Core
                                 defBarResult,
                                 CDEF_R,
                                 HDEF_R,
-                                EDEF_R);
+                                webDefResult);
         }
 
         protected string ParseWebDef(SENS[] sensArray,bool isNeedSegmentClickable)
