@@ -33,19 +33,19 @@ namespace Velnetix.Ehc.Core
                    return ParseOnlineNoResultNotify(rs.OriginalQ);
             }
 
-            string s1 = string.Empty, s2 = string.Empty, r = string.Empty, g = string.Empty;
+            string dym = string.Empty, content = string.Empty, main = string.Empty, bar = string.Empty;
             string sq = rs.Q == null ? "" : ParserHelper.UnescapesForText(rs.Q);
             if (rs.LEX != null)
             {
-                g = string.Format(_dictbarcont, ParseComeFrom(rs.OriginalQ, rs.Q), sq,
+                bar = string.Format(_dictbarcont, ParseComeFrom(rs.OriginalQ, rs.Q), sq,
                     ParseDictBarCont(rs.LEX.PRON), ParseWordAudio(rs), ParseAddWord(sq, DefinitionPos.All));
 
-                s2 = string.Format(_dyndefdata, ParseDictsubbar(rs.LEX.INF), ParseDefCntr(rs, DefinitionPos.All, isEE));		//btm
+                content = string.Format(_dyndefdata, ParseDictsubbar(rs.LEX.INF), ParseDefCntr(rs, DefinitionPos.All, isEE));		//btm
             }
             else if (rs.MT != null)
             {
-                g = string.Format(_dictbarcont, "", ParseMTTitle(sq), "", "", "");
-                s2 = ParseMTSentPair(rs.MT.T, rs.MT.S, rs.MT.WA);
+                bar = string.Format(_dictbarcont, "", ParseMTTitle(sq), "", "", "");
+                content = ParseMTSentPair(rs.MT.T, rs.MT.S, rs.MT.WA);
             }
             else if (rs.SUGG != null)
             {
@@ -53,22 +53,22 @@ namespace Velnetix.Ehc.Core
                 {
                     // Pinyin suggestions are used when PH, SP or PY exist; otherwise the AC
                     // suggestions are shown through the spelling formatter.
-                    s1 = string.Format(_dym_content, rs.SUGG.PH != null || rs.SUGG.SP != null || rs.SUGG.PY != null ? ParseDymPY(rs.SUGG.PY) : ParseDymSP(rs.SUGG.AC), ParseDymPH(rs.SUGG.PH), ParseDymSP(rs.SUGG.SP), ParseDymOnline(rs.Q));			//btm
+                    dym = string.Format(_dym_content, rs.SUGG.PH != null || rs.SUGG.SP != null || rs.SUGG.PY != null ? ParseDymPY(rs.SUGG.PY) : ParseDymSP(rs.SUGG.AC), ParseDymPH(rs.SUGG.PH), ParseDymSP(rs.SUGG.SP), ParseDymOnline(rs.Q));			//btm
                 }
                 else
                 {
                     // With sentences present, the suggestion block is dropped and only a title bar
                     // is shown above them.
-                    g = string.Format(_dictbarcont, "", sq, "", "", "");
+                    bar = string.Format(_dictbarcont, "", sq, "", "", "");
                 }
             }
-            string r1 = string.Format(_dictArea, g, s2);											                                //left
-            string sss = rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST));    				                                      //center
+            string area = string.Format(_dictArea, bar, content);											                                //left
+            string sent = rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST));    				                                      //center
             // The local-has-result notice is added only for local results, so online results carry
             // no network hint.
-            r = string.Format(_dictMain, r1, sss, rs.IsLocal ? ParseLocalHasResultNotify(isNetworkConnected, DefinitionPos.All) : string.Empty);
+            main = string.Format(_dictMain, area, sent, rs.IsLocal ? ParseLocalHasResultNotify(isNetworkConnected, DefinitionPos.All) : string.Empty);
 
-            return string.Format(_vpage_dict, s1, r);
+            return string.Format(_vpage_dict, dym, main);
         }
 
         #endregion IParser
