@@ -392,7 +392,7 @@ namespace Velnetix.Ehc.Core
                     Hashtable htS = htt["P"] as Hashtable;
                     if (htS != null) {
                         sentPair.T.SIG = (string)htS["$"];
-                        sentPair.T.M = 16;
+                        sentPair.T.M = KTV_FLAG;
                     }
                 }
 
