@@ -197,7 +197,7 @@ namespace Velnetix.Ehc.Core
         #region 热点翻译配置
         private static string _PopularSetting = "<div id=\"tabPopular\" class=\"tab_content\"><div class=\"hr\"><h3>翻译模式</h3>{0}{1}{2}{3}{4}</div></div>";
         private static string _PopularSSModel = "<label><input type=\"radio\" id=\"ssModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('SS'); \">&nbsp;&nbsp;并排模式</label><br/>";
-        private static string _PopularSBModel = "<label><input type=\"radio\" id=\"tbModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TB'); \">&nbsp;&nbsp;上下模式</label><br/>";
+        private static string _PopularTBModel = "<label><input type=\"radio\" id=\"tbModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TB'); \">&nbsp;&nbsp;上下模式</label><br/>";
         private static string _PopularSPModel = "<label><input type=\"radio\" id=\"spModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('SP'); \">&nbsp;&nbsp;悬停翻译(默认)</label><br/>";
         private static string _PopularTPModel = "<label><input type=\"radio\" id=\"tpModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TP'); \">&nbsp;&nbsp;悬停原文</label><br/>";
         private static string _PopularNAModel = "<label><input type=\"radio\" id=\"naModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('NA'); \">&nbsp;&nbsp;不使用翻译帮助</label>";
@@ -944,7 +944,7 @@ namespace Velnetix.Ehc.Core
         private string ParsePopularTranslateModelSetting() {
             PopularNowTranslateModel model = SettingHelper.PopularTranslateModel;
             string ss_model = string.Format(_PopularSSModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.SS ? CHECKED_PAIR : "");            
-            string tb_model = string.Format(_PopularSBModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TB ? CHECKED_PAIR : "");
+            string tb_model = string.Format(_PopularTBModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TB ? CHECKED_PAIR : "");
             string sp_model = string.Format(_PopularSPModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.SP ? CHECKED_PAIR : "");
             string tp_model = string.Format(_PopularTPModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TP ? CHECKED_PAIR : "");
             string na_model = string.Format(_PopularNAModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.NA ? CHECKED_PAIR : "");
