@@ -902,8 +902,8 @@ namespace Velnetix.Ehc.Core
             string ocrlanguage = string.Empty;
             if (SettingHelper.ChsOcrDataExist()) {
 
-                int osLang = SettingHelper.OCRLanguage;
-                ocrlanguage = string.Format(_ocrLanguage, osLang == 0 ? SELECTED : "", osLang == 1033 ? SELECTED : "", osLang == 2052 ? SELECTED : "");
+                int ocrLang = SettingHelper.OCRLanguage;
+                ocrlanguage = string.Format(_ocrLanguage, ocrLang == 0 ? SELECTED : "", ocrLang == 1033 ? SELECTED : "", ocrLang == 2052 ? SELECTED : "");
             }
 
             string captureChinese = string.Format(_captureChinese, SettingHelper.EnableCaptureChinese ? CHECKED : UNCHECKED);
@@ -917,8 +917,7 @@ namespace Velnetix.Ehc.Core
                 hstate == 4 ? SELECTED : "",
                 hstate == 1 ? SELECTED : "");
 
-            string hover_hotkey = Win32.GetHotketString(SettingHelper.HoverOnOffHotKey);
-            hover.AppendFormat(_hoverOnOffHotkey, hover_hotkey);
+            hover.AppendFormat(_hoverOnOffHotkey, Win32.GetHotketString(SettingHelper.HoverOnOffHotKey));
             hover.Append(hoverhotkey);
             hover.Append(ocrlanguage);
             hover.Append(mousegesture);
