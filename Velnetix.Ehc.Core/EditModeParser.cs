@@ -705,7 +705,7 @@ namespace Velnetix.Ehc.Core
             }
             string lcs = string.Empty;
             string attrs = string.Empty;
-            string sent = string.Empty;
+            string dictMain = string.Empty;
             string result = string.Empty;
             string htmlPronounce = string.Empty;
             string query_word = rs.Q != null ? HttpUtility.HtmlEncode(ParserHelper.UnescapesForText(rs.Q)) : "";
@@ -750,8 +750,8 @@ namespace Velnetix.Ehc.Core
                 case DefinitionPos.Right:
                     return string.Format(_dictMainRight, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
                 default:
-                    sent = string.Format(_dictMain, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
-                    return string.Format(_vpage_dict, lcs, sent);
+                    dictMain = string.Format(_dictMain, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
+                    return string.Format(_vpage_dict, lcs, dictMain);
             }
         }
 
