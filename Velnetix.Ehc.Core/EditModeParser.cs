@@ -197,7 +197,7 @@ namespace Velnetix.Ehc.Core
         #region 热点翻译配置
         private static string _PopularSetting = "<div id=\"tabPopular\" class=\"tab_content\"><div class=\"hr\"><h3>翻译模式</h3>{0}{1}{2}{3}{4}</div></div>";
         private static string _PopularSSModel = "<label><input type=\"radio\" id=\"ssModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('SS'); \">&nbsp;&nbsp;并排模式</label><br/>";
-        private static string _PopularSBModel = "<label><input type=\"radio\" id=\"tbModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TB'); \">&nbsp;&nbsp;上下模式</label><br/>";
+        private static string _PopularTBModel = "<label><input type=\"radio\" id=\"tbModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TB'); \">&nbsp;&nbsp;上下模式</label><br/>";
         private static string _PopularSPModel = "<label><input type=\"radio\" id=\"spModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('SP'); \">&nbsp;&nbsp;悬停翻译(默认)</label><br/>";
         private static string _PopularTPModel = "<label><input type=\"radio\" id=\"tpModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('TP'); \">&nbsp;&nbsp;悬停原文</label><br/>";
         private static string _PopularNAModel = "<label><input type=\"radio\" id=\"naModel\" name=\"PopularNowModel\" {0} onclick=\"window.external.SavePopularNowTransModel('NA'); \">&nbsp;&nbsp;不使用翻译帮助</label>";
@@ -392,7 +392,7 @@ namespace Velnetix.Ehc.Core
                     Hashtable htS = htt["P"] as Hashtable;
                     if (htS != null) {
                         sentPair.T.SIG = (string)htS["$"];
-                        sentPair.T.M = 16;
+                        sentPair.T.M = KTV_FLAG;
                     }
                 }
 
@@ -705,7 +705,7 @@ namespace Velnetix.Ehc.Core
             }
             string lcs = string.Empty;
             string attrs = string.Empty;
-            string sent = string.Empty;
+            string dictMain = string.Empty;
             string result = string.Empty;
             string htmlPronounce = string.Empty;
             string query_word = rs.Q != null ? HttpUtility.HtmlEncode(ParserHelper.UnescapesForText(rs.Q)) : "";
@@ -750,8 +750,8 @@ namespace Velnetix.Ehc.Core
                 case DefinitionPos.Right:
                     return string.Format(_dictMainRight, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
                 default:
-                    sent = string.Format(_dictMain, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
-                    return string.Format(_vpage_dict, lcs, sent);
+                    dictMain = string.Format(_dictMain, string.Format(_dictArea, htmlPronounce, attrs), rs.SENT == null ? "" : string.Format(_sentArea, ParseSENT(rs.SENT.ST)), "");
+                    return string.Format(_vpage_dict, lcs, dictMain);
             }
         }
 
@@ -902,8 +902,8 @@ namespace Velnetix.Ehc.Core
             string ocrlanguage = string.Empty;
             if (SettingHelper.ChsOcrDataExist()) {
 
-                int osLang = SettingHelper.OCRLanguage;
-                ocrlanguage = string.Format(_ocrLanguage, osLang == 0 ? SELECTED : "", osLang == 1033 ? SELECTED : "", osLang == 2052 ? SELECTED : "");
+                int ocrLang = SettingHelper.OCRLanguage;
+                ocrlanguage = string.Format(_ocrLanguage, ocrLang == 0 ? SELECTED : "", ocrLang == 1033 ? SELECTED : "", ocrLang == 2052 ? SELECTED : "");
             }
 
             string captureChinese = string.Format(_captureChinese, SettingHelper.EnableCaptureChinese ? CHECKED : UNCHECKED);
@@ -917,8 +917,7 @@ namespace Velnetix.Ehc.Core
                 hstate == 4 ? SELECTED : "",
                 hstate == 1 ? SELECTED : "");
 
-            string hover_hotkey = Win32.GetHotketString(SettingHelper.HoverOnOffHotKey);
-            hover.AppendFormat(_hoverOnOffHotkey, hover_hotkey);
+            hover.AppendFormat(_hoverOnOffHotkey, Win32.GetHotketString(SettingHelper.HoverOnOffHotKey));
             hover.Append(hoverhotkey);
             hover.Append(ocrlanguage);
             hover.Append(mousegesture);
@@ -944,7 +943,7 @@ namespace Velnetix.Ehc.Core
         private string ParsePopularTranslateModelSetting() {
             PopularNowTranslateModel model = SettingHelper.PopularTranslateModel;
             string ss_model = string.Format(_PopularSSModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.SS ? CHECKED_PAIR : "");            
-            string tb_model = string.Format(_PopularSBModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TB ? CHECKED_PAIR : "");
+            string tb_model = string.Format(_PopularTBModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TB ? CHECKED_PAIR : "");
             string sp_model = string.Format(_PopularSPModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.SP ? CHECKED_PAIR : "");
             string tp_model = string.Format(_PopularTPModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.TP ? CHECKED_PAIR : "");
             string na_model = string.Format(_PopularNAModel, SettingHelper.PopularTranslateModel == PopularNowTranslateModel.NA ? CHECKED_PAIR : "");
