@@ -16,16 +16,16 @@ namespace Velnetix.Ehc.Core
         /// </summary>
         private class CombinedAlgorithm: IMouseGestureManager
         {
-            private IMouseGestureManager mgm0;
-            private IMouseGestureManager mgm1;
+            private IMouseGestureManager shakeDetector;
+            private IMouseGestureManager verticalShakeDetector;
 
             public CombinedAlgorithm(IMouseHook mouseHook)
             {
-                mgm0 = new MouseGestureAlgorithm(mouseHook);
-                mgm0.OnMouseGesture += new MouseGestureEventHandler(MouseGestured);
+                shakeDetector = new MouseGestureAlgorithm(mouseHook);
+                shakeDetector.OnMouseGesture += new MouseGestureEventHandler(MouseGestured);
 
-                mgm1 = new XYRevertedAlgorithm(mouseHook);
-                mgm1.OnMouseGesture += new MouseGestureEventHandler(MouseGestured);
+                verticalShakeDetector = new XYRevertedAlgorithm(mouseHook);
+                verticalShakeDetector.OnMouseGesture += new MouseGestureEventHandler(MouseGestured);
             }
 
             private void MouseGestured(MouseGestureEventArgs args)
@@ -41,10 +41,10 @@ namespace Velnetix.Ehc.Core
 
             public void Dispose()
             {
-                mgm0.OnMouseGesture -= new MouseGestureEventHandler(MouseGestured);
-                mgm0.Dispose();
-                mgm1.OnMouseGesture -= new MouseGestureEventHandler(MouseGestured);
-                mgm1.Dispose();
+                shakeDetector.OnMouseGesture -= new MouseGestureEventHandler(MouseGestured);
+                shakeDetector.Dispose();
+                verticalShakeDetector.OnMouseGesture -= new MouseGestureEventHandler(MouseGestured);
+                verticalShakeDetector.Dispose();
             }
 
             #endregion
