@@ -19,12 +19,12 @@ namespace Velnetix.Ehc.Core
             {
                 if (Directory.Exists(skinsDir))
                 {
-                    string s;
+                    string skinName;
                     foreach (string dir in Directory.GetDirectories(skinsDir))
                     {
-                        s = string.Empty;
-                        if (IsValidSkin(dir, ref s))
-                            skins.Add(s);
+                        skinName = string.Empty;
+                        if (IsValidSkin(dir, ref skinName))
+                            skins.Add(skinName);
                     }
                 }
             }
