@@ -40,8 +40,7 @@ namespace Velnetix.Ehc.Core
 						// otherwise the request keeps its default proxy.
 						if(!String.IsNullOrEmpty(host))
 						{
-							WebProxy proxyServer=new WebProxy(host,SettingHelper.ProxyPort);
-							vRequest.Proxy=proxyServer;
+							vRequest.Proxy=new WebProxy(host,SettingHelper.ProxyPort);
 						}
 					}
 					vRequest.Timeout=timeOut;
@@ -72,8 +71,7 @@ namespace Velnetix.Ehc.Core
 						string host=TextHelper.GetHost(SettingHelper.ProxyServer);
 						if(!String.IsNullOrEmpty(host))
 						{
-							WebProxy proxyServer=new WebProxy(host,SettingHelper.ProxyPort);
-							vRequest.Proxy=proxyServer;
+							vRequest.Proxy=new WebProxy(host,SettingHelper.ProxyPort);
 						}
 					}
 					
