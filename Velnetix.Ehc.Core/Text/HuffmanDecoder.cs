@@ -65,13 +65,13 @@ namespace Velnetix.Ehc.Core.Text
            int j = 1, k = 0;
            while (k < length)
            {
-               int ch = byteSeq[k];
-               while (ch < firstcode[j])
+               int code = byteSeq[k];
+               while (code < firstcode[j])
                {
                    ++j;
                    if (++k < length)
                    {
-                       ch = ch * 2 + byteSeq[k];
+                       code = code * 2 + byteSeq[k];
                    }
                    else
                    {
@@ -82,7 +82,7 @@ namespace Velnetix.Ehc.Core.Text
 
                // Codes of one length are consecutive, so value minus firstcode[j] indexes the
                // symbol directly.
-               decodeBuilder.Append((char)symbol[j][ch - firstcode[j]]);
+               decodeBuilder.Append((char)symbol[j][code - firstcode[j]]);
                k++;
                j = 1;
            }
@@ -118,13 +118,13 @@ namespace Velnetix.Ehc.Core.Text
          
           while (k < length)
           {
-              int ch = byteSeq[k];
-              while (ch < firstcode[j])
+              int code = byteSeq[k];
+              while (code < firstcode[j])
               {
                   ++j;
                   if (++k < length)
                   {
-                      ch = ch * 2 + byteSeq[k];
+                      code = code * 2 + byteSeq[k];
                   }
                   else
                   {
@@ -132,7 +132,7 @@ namespace Velnetix.Ehc.Core.Text
                   }
               }
 
-              list.Add((byte)symbol[j][ch - firstcode[j]]);
+              list.Add((byte)symbol[j][code - firstcode[j]]);
               k++;
               j = 1;
           }
