@@ -82,7 +82,7 @@ namespace Velnetix.Ehc.Core.Text
 
                // Codes of one length are consecutive, so value minus firstcode[j] indexes the
                // symbol directly.
-               decodeBuilder.Append((char)symbol[j][code - firstcode[j]]);
+               decodeBuilder.Append(symbol[j][code - firstcode[j]]);
                k++;
                j = 1;
            }
