@@ -152,7 +152,7 @@ namespace Velnetix.Ehc.Core.Text
             int comBit = 0;
             int rawBit = 0;
             string line = string.Empty;
-            List<string> wrongCount = new List<string>();
+            List<string> wrongWords = new List<string>();
             int totalCount = 0;
             int rightCount = 0;
             watch.Start();
@@ -192,13 +192,13 @@ namespace Velnetix.Ehc.Core.Text
                 }
                 else
                 {
-                    wrongCount.Add(comIndexLine[0]);
+                    wrongWords.Add(comIndexLine[0]);
                 }
 
                 comBit += comLength;
             }
             watch.Stop();
-            foreach (string str in wrongCount)
+            foreach (string str in wrongWords)
             {
                 Console.WriteLine(str);
             }
