@@ -65,10 +65,10 @@ namespace Velnetix.Ehc.Core.Text
         {
             int start = comBit / 8;
             int end = (comBit + comLength - 1) / 8;
-            int cl = end - start + 1;
+            int byteCount = end - start + 1;
 
-            byte[] buf = new byte[cl];
-            Array.Copy(_dict, start, buf, 0, cl);
+            byte[] buf = new byte[byteCount];
+            Array.Copy(_dict, start, buf, 0, byteCount);
             return _decoder.Decode(buf, comBit, comLength);
         }
 

@@ -162,13 +162,13 @@ namespace Velnetix.Ehc.Core.Text
                 int comLength = int.Parse(comIndexLine[1]);
 
                 // Copies only the bytes that hold the entry: bits 10 to 29 (comBit 10, length 20)
-                // cover bytes 1 to 3, so cl = 3.
+                // cover bytes 1 to 3, so byteCount = 3.
                 int end = (comBit + comLength - 1) / 8;
                 int start = comBit / 8;
-                int cl = end - start + 1;
+                int byteCount = end - start + 1;
 
-                byte[] buf = new byte[cl];
-                Array.Copy(comSource, start, buf, 0, cl);
+                byte[] buf = new byte[byteCount];
+                Array.Copy(comSource, start, buf, 0, byteCount);
                 string rawline = rawIndexReader.ReadLine();
 
                 string[] rawIndexLine = rawline.Split(splitToken, StringSplitOptions.None);
