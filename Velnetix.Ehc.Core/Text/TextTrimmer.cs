@@ -78,7 +78,7 @@ namespace Velnetix.Ehc.Core.Text
                 if (sb.Length > 0)
                     sb.Append(_SeparatorInText);
                 sb.Append(tmpDef);
-                // Stops once the limit is reached; anything beyond it is cut at line 1164.
+                // Stops once the limit is reached; anything beyond it is cut below.
                 if (sb.Length >= charCount)
                     break;
             }
