@@ -85,9 +85,9 @@ namespace Velnetix.Ehc.UI.Controls
             TabDesc tabDesc = null;
             // A comparison tab takes its two queries from its side tabs and is never marked as a
             // bad request; a normal tab copies both query and BadRequest flag.
-            if((object)tab is CompareVirtualTab)
+            if(tab is CompareVirtualTab)
             {
-                CompareVirtualTab compareTab = (CompareVirtualTab)(object)tab;
+                CompareVirtualTab compareTab = (CompareVirtualTab)tab;
                 CompareTabDesc compareTabDesc = new CompareTabDesc();
                 compareTabDesc.LeftQuery = compareTab.LeftTab.CurrentQuery;
                 compareTabDesc.RightQuery = compareTab.RightTab.CurrentQuery;
