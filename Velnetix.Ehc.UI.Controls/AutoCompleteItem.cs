@@ -322,9 +322,9 @@ namespace Velnetix.Ehc.UI
                     Brush brush = null;
                     PointF pt = new PointF(Margin.Left, Margin.Top);
                     // Runs are drawn left to right, and each one advances x by its measured width.
-                    for (Match mth = reg.Match(_word);mth.Success;mth = mth.NextMatch())
+                    for (Match match = reg.Match(_word);match.Success;match = match.NextMatch())
                     {
-                        if (mth.Groups[GROUP_HL].Success)
+                        if (match.Groups[GROUP_HL].Success)
                         {
                             font = _visualStyle.HLFont;
                             brush = hlBrush;
@@ -335,8 +335,7 @@ namespace Velnetix.Ehc.UI
                             brush = wordBrush;
                         }
 
-                        string content = mth.Groups[GROUP_CONTENT].Value;
-                        float width = Velnetix.Ehc.Core.TextHelper.DrawText(mth.Groups[GROUP_CONTENT].Value, pe.Graphics, brush, font, pt);
+                        float width = Velnetix.Ehc.Core.TextHelper.DrawText(match.Groups[GROUP_CONTENT].Value, pe.Graphics, brush, font, pt);
                         pt.X += width;
                     }
                     // Fixed gap between the word and its definition.
