@@ -53,18 +53,18 @@ namespace Velnetix.Ehc.UI.Controls
         {
             base.OnPaint(e);
 
-            int width = BorderWidth;
-            if (width <= 0)
+            int borderWidth = BorderWidth;
+            if (borderWidth <= 0)
             {
                 return;
             }
 
             using (SolidBrush brush = new SolidBrush(BorderColor))
             {
-                e.Graphics.FillRectangle(brush, 0, 0, Width, width);
-                e.Graphics.FillRectangle(brush, 0, Height - width, Width, width);
-                e.Graphics.FillRectangle(brush, 0, 0, width, Height);
-                e.Graphics.FillRectangle(brush, Width - width, 0, width, Height);
+                e.Graphics.FillRectangle(brush, 0, 0, Width, borderWidth);
+                e.Graphics.FillRectangle(brush, 0, Height - borderWidth, Width, borderWidth);
+                e.Graphics.FillRectangle(brush, 0, 0, borderWidth, Height);
+                e.Graphics.FillRectangle(brush, Width - borderWidth, 0, borderWidth, Height);
             }
         }
     }
